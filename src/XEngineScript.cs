@@ -8,6 +8,9 @@ namespace SecondLife
 {
     public partial class XEngineScript : XEngineScriptBase
     {
+        LSLInteger ch;
+        LSLInteger side;
+
         public XEngineScript(WaitHandle coopSleepHandle) : base(coopSleepHandle)
         {
             this.ch = new LSLInteger(300307);
