@@ -34,7 +34,7 @@ namespace SecondLife
             {
                 // llGetSubString from 0 to -1 takes the whole message, so the full text becomes
                 // the texture name or key.
-                this.llSetTexture(this.llGetSubString(msg, 0, (-1 - 0)), (int)this.side);
+                this.llSetTexture(this.llGetSubString(msg, 0, -1), (int)this.side);
             }
         }
     }
