@@ -30,11 +30,11 @@ namespace SecondLife
             this.opensim_reserved_CheckForCoopTermination();
             // llGetOwnerKey maps an object's key to its owner, so messages from any object with
             // the same owner pass, not only the owner's avatar chat.
-            if ((this.llGetOwner() == (string)this.llGetOwnerKey(id)))
+            if (this.llGetOwner() == this.llGetOwnerKey(id))
             {
                 // llGetSubString from 0 to -1 takes the whole message, so the full text becomes
                 // the texture name or key.
-                this.llSetTexture(this.llGetSubString(msg, 0, -1), (int)this.side);
+                this.llSetTexture(this.llGetSubString(msg, 0, -1), this.side);
             }
         }
     }
