@@ -22,7 +22,7 @@ namespace SecondLife
             this.opensim_reserved_CheckForCoopTermination();
             // Empty name and the all-zero key leave the listener unfiltered by sender, so the
             // owner check in the listen event does the filtering.
-            this.llListen(this.ch, new LSLString(""), "00000000-0000-0000-0000-000000000000", new LSLString(""));
+            this.llListen(this.ch, "", "00000000-0000-0000-0000-000000000000", "");
         }
 
         public void default_event_listen(LSLInteger ch, LSLString name, LSLString id, LSLString msg)
